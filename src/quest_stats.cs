@@ -255,6 +255,11 @@ public class quest_stats : MonoBehaviour
         SecurityPlayerPrefs.SetString("Quest_achievement_ing", _sb1.ToString());
         SecurityPlayerPrefs.Save();
     }
+    public void Load_questdata()
+    {
+        world.load_list("Quest_stats", (i, v) => quest_arr[i].stats = v);
+        world.load_list("Quest_achievement_ing", (i, v) => quest_arr[i].achievement_ing = v);
+    }
     //행동 미션 sub_quest
     public void quest_sub_plus(int a)//퀘스트가 조건달성이 되면 실행된다.
     {
@@ -365,6 +370,11 @@ public class quest_stats : MonoBehaviour
         SecurityPlayerPrefs.SetString("Quest_sub_level", _sb1.ToString());
         SecurityPlayerPrefs.Save();
     }
+    public void Load_questdata_sub()
+    {
+        world.load_list("Quest_sub_now", (i, v) => quest_sub_arr[i].now = v);
+        world.load_list("Quest_sub_level", (i, v) => quest_sub_arr[i].level = v);
+    }
 
     //유니크 퀘스트
     public void check_unique_quest()//전부 체크
@@ -467,6 +477,11 @@ public class quest_stats : MonoBehaviour
         }
         SecurityPlayerPrefs.SetString("Quest_unique_quest_now", _sb1.ToString());
         SecurityPlayerPrefs.Save();
+    }
+    public void Load_unique_quest()
+    {
+        world.load_list("Quest_unique_quest_stats", (i, v) => unique_quest_arr[i].completed = v);
+        world.load_list("Quest_unique_quest_now", (i, v) => unique_quest_arr[i].now = v);
     }
 
     //퀘스트 클래스. 일일미션
