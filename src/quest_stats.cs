@@ -289,9 +289,10 @@ public class quest_stats : MonoBehaviour
         }
         quest_sub_arr[a].text_level.text = string.Format(quest_sub_arr[a].level.ToString());
         //보상레벨 지수부분
-        if (quest_sub_arr[a].reward_type.Equals(0))
+        if (quest_sub_arr[a].reward_type <= 1)
         {
-            // For example, reward 100, level 3 and reward_per_level 20 shows 160.
+            // Gold and drug, as btn_quest_sub_reward pays them. For example, reward 100, level 3
+            // and reward_per_level 20 shows 160.
             quest_sub_arr[a].text_reward.text = string.Format("{0}", Currency.currency(quest_sub_arr[a].reward + quest_sub_arr[a].level * quest_sub_arr[a].reward_per_level));
         }
         else

@@ -839,7 +839,7 @@ public Text[] vaccine_gold_price;
 					}
 					else
 					{
-						h.script._world.effect_systemtext(13);
+						h.script._world.effect_systemtext(10);
 					}
 				}
 			}
