@@ -107,6 +107,10 @@ public static class scene
             drop_num = 1 + i % 5,
             drop_source = arr(10, k => k % 2 == 0 ? (i + k * 5) % 49 : 4)
         });
+        // Mob 45 also drops items 47 and 48, which npc trades 4 and 5 take.
+        a.object_arr[45].drop_num = 3;
+        a.object_arr[45].drop_source[2] = 47;
+        a.object_arr[45].drop_source[4] = 48;
         a.machine_arr = arr(2, m => new all_stats.machine
         {
             num = arr(10, l => (l + 1) * (m == 0 ? 100 : 10)),

@@ -26,6 +26,11 @@ public class tuto_stats : MonoBehaviour
     public void Load_tutorial()
     {
         singletone.Instance.On_tutorial = int.Parse(SecurityPlayerPrefs.GetString("On_tutorial", singletone.Instance.On_tutorial.ToString()));
+        // At the start the current step's guide shows, while a step remains.
+        if (singletone.Instance.On_tutorial < tutorial_arr.Length)
+        {
+            tutorial_arr[singletone.Instance.On_tutorial].guide.SetActive(true);
+        }
     }
 
     [System.Serializable]

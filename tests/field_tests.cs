@@ -197,12 +197,14 @@ public class field_tests
     }
 
     [Fact]
-    public void tutorial_steps_6_and_7_complete_and_move_on()
+    public void tutorial_guides_show_from_the_start_and_steps_6_and_7_move_on()
     {
         fresh();
+        Assert.True(h.script._tuto.tutorial_arr[0].guide.activeSelf);
         singletone.Instance.On_tutorial = 6;
         st.sellall_junkshop();
         Assert.Equal(7, singletone.Instance.On_tutorial);
+        restart();
         Assert.True(h.script._tuto.tutorial_arr[7].guide.activeSelf);
         w.playerGPS = 1;
         st.home_teleport();

@@ -1,4 +1,4 @@
-// Stand-in for Unity's sprites, colliders, animators and sound (not a rebuild): triggers and clips print a line.
+// Stand-in for Unity's sprites, colliders, animators and sound (not a rebuild): a new sprite, a trigger and a clip print a line.
 namespace UnityEngine
 {
     public class Sprite : Object
@@ -7,7 +7,13 @@ namespace UnityEngine
 
     public class SpriteRenderer : Component
     {
-        public Sprite sprite;
+        Sprite sprite_value;
+
+        public Sprite sprite
+        {
+            get { return sprite_value; }
+            set { Screen.change(ref sprite_value, value, this, Screen.name); }
+        }
     }
 
     public class Collider2D : Behaviour

@@ -160,7 +160,14 @@ namespace UnityEngine
     public class Transform : Component
     {
         public Vector3 position;
-        public Vector3 localScale = new Vector3(1, 1, 1);
+        Vector3 scale = new Vector3(1, 1, 1);
         public Transform parent;
+
+        // A new scale prints its x.
+        public Vector3 localScale
+        {
+            get { return scale; }
+            set { Screen.change(ref scale, value, this, v => Screen.number(v.x)); }
+        }
     }
 }

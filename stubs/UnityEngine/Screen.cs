@@ -14,5 +14,26 @@ namespace UnityEngine
                 Console.WriteLine(line);
             }
         }
+
+        // Sets a shown value; a change of what is shown prints "name: text".
+        public static void change<T>(ref T field, T value, Component owner, Func<T, string> text)
+        {
+            string before = text(field);
+            field = value;
+            if (before != text(value))
+            {
+                show(owner.gameObject.name + ": " + text(value));
+            }
+        }
+
+        public static string number(float value)
+        {
+            return value.ToString("0.##", System.Globalization.CultureInfo.InvariantCulture);
+        }
+
+        public static string name(Object value)
+        {
+            return value == null ? "none" : value.name;
+        }
     }
 }

@@ -13,11 +13,6 @@ namespace UnityEngine
             this.y = y;
             this.z = z;
         }
-
-        public static implicit operator Vector2(Vector3 v)
-        {
-            return new Vector2(v.x, v.y);
-        }
     }
 
     public struct Vector2
@@ -52,11 +47,6 @@ namespace UnityEngine
     public static class Random
     {
         static System.Random random = new System.Random();
-
-        public static void InitState(int seed)
-        {
-            random = new System.Random(seed);
-        }
 
         // max is excluded.
         public static int Range(int min, int max)

@@ -1,11 +1,23 @@
-// Stand-in for Unity's UI (UnityEngine.UI): a Text prints its new text by its object's name.
+// Stand-in for Unity's UI (UnityEngine.UI): a Text, an Image's sprite and its fill print their new value by their object's name.
 namespace UnityEngine.UI
 {
     public class Image : Behaviour
     {
-        public Sprite sprite;
+        Sprite sprite_value;
+        float fill_value;
         public Color color;
-        public float fillAmount;
+
+        public Sprite sprite
+        {
+            get { return sprite_value; }
+            set { Screen.change(ref sprite_value, value, this, Screen.name); }
+        }
+
+        public float fillAmount
+        {
+            get { return fill_value; }
+            set { Screen.change(ref fill_value, value, this, Screen.number); }
+        }
     }
 
     public class Text : Behaviour
@@ -15,14 +27,7 @@ namespace UnityEngine.UI
         public string text
         {
             get { return value; }
-            set
-            {
-                if (this.value != value)
-                {
-                    this.value = value;
-                    Screen.show(gameObject.name + ": " + value);
-                }
-            }
+            set { Screen.change(ref this.value, value, this, v => v); }
         }
     }
 }
