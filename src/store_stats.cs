@@ -1190,10 +1190,9 @@ public Text[] vaccine_gold_price;
 	{
 		if(h.script._inven_stats.inven_arr[i].stats.Equals(1))
 		{
-			if(h.script._inven_stats.inven_arr[i].item.Equals(48))
+			if(h.script._inven_stats.inven_arr[i].item.Equals(48)&&h.script._inven_stats.inven_arr[i].Lock_item.Equals(0))
 			{
-				// Each trade uses up exactly one unit of item 48, and this check does not look at
-				// the lock flag.
+				// Each trade uses up exactly one unit of item 48.
 				h.script._inven_stats.inven_arr[i].item_num--;
 				h.script._world.drug = h.script._world.drug+2000;
 				h.script._world.check_moneyData();

@@ -335,17 +335,24 @@ public class store_tests
         Assert.Equal(0, inv.pocket_arr[2].stats);
         Assert.Equal(1, w.fever_now);
 
-        slot(0, 47, 2, 1);
+        // Mob 45 drops items 45, 47 and 48 into slots 0, 1 and 2; a locked stack is kept.
+        ps.buff_ATKPlus = 10000;
+        send("mob_45 OnTriggerEnter2D attack");
+        inv.inven_arr[1].Lock_item = 1;
         send("store btn_npc_trade4");
         Assert.Equal(24, w.dia);
-        slot(0, 47, 1);
+        slot(1, 47, 1);
         send("store btn_npc_trade4");
         Assert.Equal(27, w.dia);
-        Assert.Equal(0, inv.inven_arr[0].stats);
-        slot(29, 48, 2, 1);
+        Assert.Equal(0, inv.inven_arr[1].stats);
+        inv.inven_arr[2].Lock_item = 1;
+        send("store btn_npc_trade5");
+        Assert.Equal(1600, w.drug);
+        inv.inven_arr[2].Lock_item = 0;
+        int left = inv.inven_arr[2].item_num - 1;
         send("store btn_npc_trade5");
         Assert.Equal(3600, w.drug);
-        Assert.Equal(1, inv.inven_arr[29].item_num);
+        Assert.Equal(left, inv.inven_arr[2].item_num);
         Assert.Equal(7, q.quest_arr[17].achievement_ing);
     }
 }
