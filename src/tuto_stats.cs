@@ -5,7 +5,8 @@ public class tuto_stats : MonoBehaviour
     public tutorial[] tutorial_arr;
 
     /// <summary>
-    /// When the current step is completed, its guide hides and the next step's guide shows.
+    /// When the current step is completed, its guide hides and the step moves on. The current
+    /// step's guide shows while a step remains, so the start shows it too.
     /// </summary>
     public void check_tutorial()
     {
@@ -14,23 +15,18 @@ public class tuto_stats : MonoBehaviour
         {
             tutorial_arr[_now].guide.SetActive(false);
             singletone.Instance.On_tutorial = _now + 1;
-            if (singletone.Instance.On_tutorial < tutorial_arr.Length)
-            {
-                tutorial_arr[singletone.Instance.On_tutorial].guide.SetActive(true);
-            }
             SecurityPlayerPrefs.SetString("On_tutorial", singletone.Instance.On_tutorial.ToString());
             SecurityPlayerPrefs.Save();
+        }
+        if (singletone.Instance.On_tutorial < tutorial_arr.Length)
+        {
+            tutorial_arr[singletone.Instance.On_tutorial].guide.SetActive(true);
         }
     }
 
     public void Load_tutorial()
     {
         singletone.Instance.On_tutorial = int.Parse(SecurityPlayerPrefs.GetString("On_tutorial", singletone.Instance.On_tutorial.ToString()));
-        // At the start the current step's guide shows, while a step remains.
-        if (singletone.Instance.On_tutorial < tutorial_arr.Length)
-        {
-            tutorial_arr[singletone.Instance.On_tutorial].guide.SetActive(true);
-        }
     }
 
     [System.Serializable]

@@ -19,10 +19,11 @@ namespace UnityEngine
         public static void change<T>(ref T field, T value, Component owner, Func<T, string> text)
         {
             string before = text(field);
+            string after = text(value);
             field = value;
-            if (before != text(value))
+            if (before != after)
             {
-                show(owner.gameObject.name + ": " + text(value));
+                show(owner.gameObject.name + ": " + after);
             }
         }
 
