@@ -112,9 +112,9 @@ public class object_mob_script : MonoBehaviour
 
                 h.script._objPool.Get("effect_broken");
 
-                // The bound is redrawn on every check, but i < 8 always passes and i < 15 never
-                // fails before that, and i >= 15 always fails, so 8 to 15 coins spawn.
-                for (int i=0;i< Random.Range(8, 16); i++)
+                // The count is drawn once, so 8 to 15 coins spawn.
+                int coin_num = Random.Range(8, 16);
+                for (int i=0;i< coin_num; i++)
                 {
                     h.script._objPool.Get("field_coin_00");//보상필드재화 0 
                 }

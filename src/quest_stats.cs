@@ -279,11 +279,13 @@ public class quest_stats : MonoBehaviour
         {
             quest_sub_arr[a].text_gage.text = string.Format("{0}/{1}", Currency.currency(quest_sub_arr[a].now), Currency.currency(quest_sub_arr[a].max));
             quest_sub_arr[a].gage.fillAmount = (float)quest_sub_arr[a].now / quest_sub_arr[a].max;
+            quest_sub_arr[a].icon_alarm.SetActive(false);
         }
         else
         {
             quest_sub_arr[a].now = quest_sub_arr[a].max;
             quest_sub_arr[a].text_gage.text = string.Format("{0}/{0}", Currency.currency(quest_sub_arr[a].max));
+            quest_sub_arr[a].gage.fillAmount = 1;
             quest_sub_arr[a].icon_alarm.SetActive(true);
             check_quest_alarm();
         }
@@ -397,6 +399,7 @@ public class quest_stats : MonoBehaviour
                     h.script._world.effect_complete();
                     h.script._player_stats.effectsound_play(4);
                     unique_quest_arr[i].completed = 1;
+                    unique_quest_arr[i].icon_completed.SetActive(true);
 
                     //퀘스트 완료 보상주기.
                     h.script._all_stats.unique_item_arr[unique_quest_arr[i].reward_item].get = 1;

@@ -60,6 +60,7 @@ public class quest_tests
         Assert.Equal(0, q.quest_sub_arr[0].now);
         Assert.Equal(1, q.quest_sub_arr[0].level);
         Assert.Equal("1,500", q.quest_sub_arr[0].text_reward.text);
+        Assert.False(q.quest_sub_arr[0].icon_alarm.activeSelf);
         send("quest btn_quest_sub_reward 0");
         Assert.Equal(2000, w.gold);
 
