@@ -289,19 +289,19 @@ public class quest_stats : MonoBehaviour
             quest_sub_arr[a].icon_alarm.SetActive(true);
             check_quest_alarm();
         }
-        quest_sub_arr[a].text_level.text = string.Format(quest_sub_arr[a].level.ToString());
+        quest_sub_arr[a].text_level.text = quest_sub_arr[a].level.ToString();
         //보상레벨 지수부분
         if (quest_sub_arr[a].reward_type <= 1)
         {
             // Gold and drug, as btn_quest_sub_reward pays them. For example, reward 100, level 3
             // and reward_per_level 20 shows 160.
-            quest_sub_arr[a].text_reward.text = string.Format("{0}", Currency.currency(quest_sub_arr[a].reward + quest_sub_arr[a].level * quest_sub_arr[a].reward_per_level));
+            quest_sub_arr[a].text_reward.text = Currency.currency(quest_sub_arr[a].reward + quest_sub_arr[a].level * quest_sub_arr[a].reward_per_level);
         }
         else
         {
             // Adds one unit per 10 levels. For example, reward 5 at level 23 shows 5 + (int)2.3 =
             // 7.
-            quest_sub_arr[a].text_reward.text = string.Format("{0}", Currency.currency(quest_sub_arr[a].reward + (int)(quest_sub_arr[a].level * 0.1f)));
+            quest_sub_arr[a].text_reward.text = Currency.currency(quest_sub_arr[a].reward + (int)(quest_sub_arr[a].level * 0.1f));
         }
     }
     /// <summary>

@@ -72,11 +72,11 @@ public Text[] vaccine_gold_price;
 		// shows "max" once the cap is reached.
 		if(h.script._player_stats.player_arr[a].player_skilllevel>=h.script._player_stats.player_arr[a].max_skilllevel)
 		{
-			text_price_status.text = string.Format("max");
+			text_price_status.text = "max";
 		}
 		else
 		{
-			text_price_status.text = string.Format("3 point");
+			text_price_status.text = "3 point";
 		}
 	}
 
@@ -95,7 +95,7 @@ public Text[] vaccine_gold_price;
 		target_num_pub = a;
 
 		//buy info
-		list_store_arr[1].text_price.text = string.Format(Currency.currency(h.script._all_stats.item_arr[list_store_arr[1].item_num[a]].buy_price));
+		list_store_arr[1].text_price.text = Currency.currency(h.script._all_stats.item_arr[list_store_arr[1].item_num[a]].buy_price);
 		list_store_arr[1].icon_caption.sprite = icon_itemeffect_arr[h.script._all_stats.item_arr[list_store_arr[1].item_num[a]].type_effect];
 		list_store_arr[1].text_effect.text = string.Format("+{0}",h.script._all_stats.item_arr[list_store_arr[1].item_num[a]].effect);
 
@@ -135,7 +135,7 @@ public Text[] vaccine_gold_price;
 		target_num_store = a;
 
 		//buy info
-		list_store_arr[0].text_price.text = string.Format(Currency.currency(h.script._all_stats.item_arr[list_store_arr[0].item_num[a]].buy_price));
+		list_store_arr[0].text_price.text = Currency.currency(h.script._all_stats.item_arr[list_store_arr[0].item_num[a]].buy_price);
 		list_store_arr[0].icon_caption.sprite = icon_itemeffect_arr[h.script._all_stats.item_arr[list_store_arr[0].item_num[a]].type_effect];
 		list_store_arr[0].text_effect.text = string.Format("+{0}%",h.script._all_stats.item_arr[list_store_arr[0].item_num[a]].effect);
 	}
@@ -532,7 +532,7 @@ public Text[] vaccine_gold_price;
 			// Integer division by the source grade makes higher-grade materials come in smaller
 			// stacks. A roll of 35 on a grade 3 item gives 11.
 			dealer_arr[i].item_num = h.script._player_stats.randomint(20,50)/h.script._all_stats.source_arr[dealer_arr[i].item].grade;
-			dealer_arr[i].text_item_num.text = string.Format(dealer_arr[i].item_num.ToString());
+			dealer_arr[i].text_item_num.text = dealer_arr[i].item_num.ToString();
 
 			// The spanner icon marks rolled items that a machine needs at its current level as
 			// either of its two recipe materials.
