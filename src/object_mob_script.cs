@@ -213,27 +213,27 @@ public class object_mob_script : MonoBehaviour
         switch (a)
         {
             case 0:
-                item_get_test(0, 1, 0);
+                item_get_inven(0, 1, 0);
                 h.script._world.itemget_object[0].GetComponent<Image>().sprite = h.script._all_stats.source_arr[h.script._all_stats.object_arr[object_num].drop_source[0]].sprite;
                 item_get_sub(0, 0);
                 break;
             case 1:
-                item_get_test(2, 3, 1);
+                item_get_inven(2, 3, 1);
                 h.script._world.itemget_object[1].GetComponent<Image>().sprite = h.script._all_stats.source_arr[h.script._all_stats.object_arr[object_num].drop_source[2]].sprite;
                 item_get_sub(1, 2);
                 break;
             case 2:
-                item_get_test(4, 5, 2);
+                item_get_inven(4, 5, 2);
                 h.script._world.itemget_object[2].GetComponent<Image>().sprite = h.script._all_stats.source_arr[h.script._all_stats.object_arr[object_num].drop_source[4]].sprite;
                 item_get_sub(2, 4);
                 break;
             case 3:
-                item_get_test(6, 7, 3);
+                item_get_inven(6, 7, 3);
                 h.script._world.itemget_object[3].GetComponent<Image>().sprite = h.script._all_stats.source_arr[h.script._all_stats.object_arr[object_num].drop_source[6]].sprite;
                 item_get_sub(3, 6);
                 break;
             case 4:
-                item_get_test(8, 9, 4);
+                item_get_inven(8, 9, 4);
                 h.script._world.itemget_object[4].GetComponent<Image>().sprite = h.script._all_stats.source_arr[h.script._all_stats.object_arr[object_num].drop_source[8]].sprite;
                 item_get_sub(4, 8);
                 break;
@@ -262,7 +262,7 @@ public class object_mob_script : MonoBehaviour
     /// Adds drop_source[a] to the inventory with a random count, stacking on a slot that already
     /// holds that item. c is the result text slot.
     /// </summary>
-    private void item_get_test(int a, int b, int c)
+    private void item_get_inven(int a, int b, int c)
     {
         for (int j = 0; j < h.script._inven_stats.inven_arr.Length; j++)
         {

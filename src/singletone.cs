@@ -47,7 +47,7 @@ public class singletone
     public void Check_time_GM()
     {
         TimeSpan nowDate = DateTime.Now - new System.DateTime(2017, 1, 1, 0, 0, 0);
-        long _first_playtime = (int)nowDate.TotalSeconds;
+        long _now_playtime = (int)nowDate.TotalSeconds;
         Lastplaytime = long.Parse(SecurityPlayerPrefs.GetString("Last_playtime_GM", "0"));
         // A missing save reads as 0, which means no elapsed time is counted.
         if (Lastplaytime.Equals(0L))
@@ -58,7 +58,7 @@ public class singletone
         {
             // Elapsed seconds are clamped to 0..100000, about 27.8 hours. A clock set backwards
             // gives 0.
-            h.script._world.Interval = (_first_playtime - Lastplaytime);
+            h.script._world.Interval = (_now_playtime - Lastplaytime);
             //10만초 이상은 10만초
             if (h.script._world.Interval > 100000)
             {
